@@ -33,6 +33,7 @@ public class LobbyTests : GameTest {
     [Theory]
     [InlineData(12, 12, 10)]
     [InlineData(603, 19, 20)]
+    [InlineData(605, 39, 40)]
     public void StageButtonsOpenTheClearedStagesAndTheNext(int stage, int lastOpen, int sectionsDone)
     {
         StageBtn_Toggle panel = Lobby("stage=" + stage, "bestscore0=5000", "bestscore1=1500");

@@ -79,11 +79,16 @@ public class StartTests : GameTest {
         return popup;
     }
 
-    [Fact]
-    public void AnUnpaidPurchaseGivesNoGems()
+    // Unpaid, the store refuses; an item the game doesn't know is paid and consumed, but grants nothing.
+    [Theory]
+    [InlineData(false, 1000719)]
+    [InlineData(true, 999)]
+    public void NoGemsWithoutPaymentOrForAnUnknownItem(bool paid, long item)
     {
-        store.AddItem(1000719, "1200", "KRW");
-        PopupManager popup = BuyFirstGem(1000719);
+        store.paid = paid;
+        store.AddItem(item, "1200", "KRW");
+        PopupManager popup = BuyFirstGem(item);
+        Host.Run(0.1f);
         Assert.False(popup.loadingPopup.activeSelf);
         Assert.Equal(0, Gem);
         Assert.True(popup.gemBuyPanel.activeSelf);
@@ -114,18 +119,6 @@ public class StartTests : GameTest {
         Assert.True(popup.cancelPopup.activeSelf);
         Assert.Equal("Could not reach the server. Please try again.", popup.cancelLabel.text);
         Assert.False(popup.gemBuyPanel.activeSelf);
-    }
-
-    [Fact]
-    public void AnItemTheGameDoesNotKnowGivesNoGems()
-    {
-        store.paid = true;
-        store.AddItem(999, "100", "KRW");
-        PopupManager popup = BuyFirstGem(999);
-        Host.Run(0.1f);
-        Assert.False(popup.loadingPopup.activeSelf);
-        Assert.Equal(0, Gem);
-        Assert.True(popup.gemBuyPanel.activeSelf);
     }
 
     [Fact]
