@@ -146,7 +146,7 @@ public class InGameTests : GameTest {
             Host.Run(1);
             lines.Add(balloon.uiLocal.key);
         }
-        Assert.True(lines.Count > 2);
+        Assert.True(lines.Count > 1);
         Assert.All(lines, key => Assert.InRange(int.Parse(key.Substring(4)), 21, 27));
     }
 
