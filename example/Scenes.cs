@@ -131,7 +131,7 @@ public static class Scenes {
             StageToggleBtn stage = Add<StageToggleBtn>("Stage" + (n + 1), map.gameObject);
             stage.gameObject.AddComponent<UISprite>();
             stage.gameObject.AddComponent<BoxCollider>();
-            stage.gameObject.AddComponent<UIToggle>();
+            stage.gameObject.AddComponent<UIToggle>().group = 1;
             stage.stageNumber = n;
             stage.transform.localPosition = new Vector3(0, n * 150, 0);
             stage.stars = new GameObject[] { Make("Star1", stage.gameObject, false), Make("Star2", stage.gameObject, false), Make("Star3", stage.gameObject, false) };

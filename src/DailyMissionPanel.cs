@@ -41,9 +41,7 @@ public class DailyMissionPanel : MonoBehaviour {
 			missionProgress.value = 0;
 		}
 		else {
-			// This gives 1 → 1/3, 2 → 1/2, 3 → 1. A zero count needs its own branch, since this
-			// formula would give 1/4.
-			missionProgress.value = 1 / (float)(4 - count);
+			missionProgress.value = count / 3f;
 		}
 
 		progressLabel.text = string.Format("{0}/3",count);

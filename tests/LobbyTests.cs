@@ -184,9 +184,14 @@ public class LobbyTests : GameTest {
     [Fact]
     public void TappingAStageChoosesIt()
     {
-        StageBtn_Toggle panel = Lobby("stage=10");
-        panel.stages[7].SendMessage("OnClick");
-        Assert.Equal(7, Stage.currentStage);
+        StageBtn_Toggle panel = Lobby("stage=13");
+        panel.toggle.SendMessage("OnClick");
+        // Stage 30 is closed: its tap leaves the choice as it was.
+        foreach (int n in new[] { 8, 3, 8, 29 })
+        {
+            panel.stages[n].SendMessage("OnClick");
+            Assert.Equal(n == 29 ? 8 : n, Stage.currentStage);
+        }
     }
 
     [Fact]

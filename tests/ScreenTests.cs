@@ -6,7 +6,7 @@ public class ScreenTests : GameTest {
     [Theory]
     [InlineData(0, 0f)]
     [InlineData(1, 1 / 3f)]
-    [InlineData(2, 0.5f)]
+    [InlineData(2, 2 / 3f)]
     [InlineData(3, 1f)]
     public void DailyMissionProgressFillsInThirds(int count, float bar)
     {

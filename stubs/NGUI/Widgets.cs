@@ -1,5 +1,6 @@
 // Stands in for NGUI's widgets and input: labels, sprites, panels, sliders, buttons, toggles and event delegates.
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 public class UILabel : MonoBehaviour {
@@ -71,6 +72,8 @@ public class UIToggle : MonoBehaviour {
     public static UIToggle current;
 
     public List<EventDelegate> onChange = new List<EventDelegate>();
+    /// <summary>0: in no group. Of a group, one toggle at most is on.</summary>
+    public int group;
     private bool isActive;
 
     public bool value {
@@ -81,13 +84,20 @@ public class UIToggle : MonoBehaviour {
     public void Set(bool state) {
         if (isActive == state) return;
         isActive = state;
+        if (state && group != 0) {
+            foreach (UIToggle other in Host.Behaviours().OfType<UIToggle>()) {
+                if (other != this && other.group == group) other.Set(false);
+            }
+        }
         UIToggle previous = current;
         current = this;
         EventDelegate.Execute(onChange);
         current = previous;
     }
 
+    /// <summary>A tap needs the collider, if any, on; a grouped toggle that is on stays on.</summary>
     void OnClick() {
-        if (enabled) value = !value;
+        BoxCollider col = GetComponent<BoxCollider>();
+        if (enabled && (col == null || col.enabled) && !(value && group != 0)) value = !value;
     }
 }
