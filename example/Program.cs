@@ -28,7 +28,7 @@ public static class Program {
         panel.toggle.SendMessage("OnClick");
         Host.Run(1);
 
-        Console.WriteLine("hearts: {0}  next heart in: {1}", panel.heartLabel.text, panel.timeLabel.text);
+        Console.WriteLine("hearts: {0}  next heart in: {1}  items: {2}", panel.heartLabel.text, panel.timeLabel.text, string.Join(" ", panel.itemCount.Select(l => l.text)));
         Console.WriteLine("play: {0}  gift: {1}  key: {2}", On(panel.playBtn), On(panel.giftBtn), On(panel.getItem_Key_Btn));
         foreach (StageToggleBtn stage in panel.stages)
         {

@@ -103,19 +103,24 @@ public static class Scenes {
         sb.toggle.onChange.Add(new EventDelegate(sb, "ToggleBtnAction"));
         sb.position = Tween<TweenPosition>(sb.gameObject);
         sb.stagePanelAlpha = Make("StagePanelAlpha", null, false);
-        sb.closeBtn = Make("CloseBtn", null, false);
+        UIButton close = Button("CloseBtn");
+        close.onClick.Add(new EventDelegate(sb, "CloseBtnAction"));
+        sb.closeBtn = close.gameObject;
+        sb.closeBtn.SetActive(false);
         sb.giftBtn = Button("GiftBtn");
         sb.heartAdBtn = Button("HeartAdBtn");
         sb.playBtn = Button("PlayBtn");
         sb.getItem_Key_Btn = Button("KeyBtn");
-        sb.buyBtn = Add<BoxCollider>("BuyBtn");
+        UIButton buyHeart = Button("BuyBtn");
+        buyHeart.onClick.Add(new EventDelegate(sb, "InitBuyHeart"));
+        sb.buyBtn = buyHeart.GetComponent<BoxCollider>();
         sb.heartLabel = Add<UILabel>("HeartLabel");
         sb.timeLabel = Add<UILabel>("TimeLabel");
         sb.heartBuyGemLabel = Add<UILabel>("HeartBuyGemLabel");
         sb.randomItem = Make("RandomItem");
-        sb.randomBuyItem = Add<UISprite>("RandomBuyItem");
+        sb.randomBuyItem = Add<UISprite>("RandomBuyItem", null, false);
         sb.getBtn = Make("GetBtn");
-        sb.okBtn = Make("OkBtn");
+        sb.okBtn = Make("OkBtn", null, false);
         sb.itemCount = new UILabel[3];
         sb.itemCollider = new BoxCollider[3];
         for (int n = 0; n < 3; n++)
@@ -139,7 +144,7 @@ public static class Scenes {
         for (int n = 0; n < 5; n++)
         {
             SectionReward box = Add<SectionReward>("SectionBox" + (n + 1), map.gameObject);
-            box.gameObject.AddComponent<UIButton>();
+            box.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(box, "ActiveReward"));
             box.gameObject.AddComponent<BoxCollider>();
             box.section = n + 1;
             box.mapPanel = map;
@@ -165,6 +170,7 @@ public static class Scenes {
         heartBuy.position = Tween<TweenPosition>(heartBuy.panel);
         heartBuy.closeBtn = Button("HeartBuyClose");
         heartBuy.closeBtn.enabled = false;
+        heartBuy.closeBtn.onClick.Add(new EventDelegate(heartBuy, "InactivePanel"));
         sm.heartBuyPanel = heartBuy.gameObject;
         root.SetActive(true);
     }

@@ -36,6 +36,7 @@ public class GameManager : MonoBehaviour {
     public void InitSettingDone()
     {
         gKey = DataControl.i.GetGameInfo().GetValue_Int("key");
+        stageBtn.SetItemCount();
         popupManager.ShowLoadingPopup(false);
         iapManager.GetItemPrice();
     }

@@ -6,10 +6,10 @@ public class LobbyTests : GameTest {
     private static StageManager Stage { get { return GameManager.i.stageManager; } }
 
     [Theory]
-    [InlineData("OnClick")]
-    [InlineData("CloseBtnAction")]
-    [InlineData("GemBuyAction")]
-    public void TheStagePanelOpensOnItsToggleAndCloses(string close)
+    [InlineData("StageToggle", "OnClick")]
+    [InlineData("CloseBtn", "OnClick")]
+    [InlineData("StagePanel", "GemBuyAction")]
+    public void TheStagePanelOpensOnItsToggleAndCloses(string close, string message)
     {
         StageBtn_Toggle panel = Lobby("stage=5", "key=1");
         Stage.heart = 3;
@@ -23,7 +23,7 @@ public class LobbyTests : GameTest {
         Host.Run(2);
         Assert.Equal(-750, Stage.moveCenter.panel.transform.localPosition.y);
 
-        (close == "OnClick" ? (Component)panel.toggle : panel).SendMessage(close);
+        Scenes.root.transform.FindChild(close).SendMessage(message);
         Assert.False(panel.toggle.value || panel.stagePanelAlpha.activeSelf || panel.closeBtn.activeSelf);
         PlayerPrefs.SetInt("hearttime", Now - 1);
         Host.Run(1.5f);
@@ -134,7 +134,6 @@ public class LobbyTests : GameTest {
     public void ItemCountsTurnEmptyItemsOff()
     {
         StageBtn_Toggle panel = Lobby("item1=2", "item3=1");
-        panel.SetItemCount();
         Assert.Equal(new[] { "2", "0", "1" }, panel.itemCount.Select(l => l.text));
         Assert.Equal(new[] { true, false, true }, panel.itemCollider.Select(c => c.enabled));
     }
@@ -173,11 +172,11 @@ public class LobbyTests : GameTest {
     {
         StageBtn_Toggle panel = Lobby();
         PopupManager popup = GameManager.i.popupManager;
-        panel.InitBuyHeart();
+        panel.buyBtn.SendMessage("OnClick");
         Assert.Equal("Your hearts are already full.", popup.cancelLabel.text);
         Assert.True(popup.cancelPopup.activeSelf);
         Stage.heart = 4;
-        panel.InitBuyHeart();
+        panel.buyBtn.SendMessage("OnClick");
         Assert.True(Stage.heartBuyPanel.GetComponent<StagePanelOnOff>().panel.activeSelf);
     }
 
@@ -200,12 +199,12 @@ public class LobbyTests : GameTest {
         StageBtn_Toggle panel = Lobby();
         SectionReward box = panel.GetComponentsInChildren<SectionReward>()[1];
         box.mapPanel.clipOffset = new Vector2(0, 300);
-        box.ActiveReward();
+        box.SendMessage("OnClick");
         Assert.True(box.sectionReward.activeSelf);
         Assert.Equal(new Vector3(6.1f, 300, 0), box.sectionReward.transform.localPosition);
         Assert.Equal("Clear section 2 to get gems.", box.label.text);
         Host.Run(1.5f);
-        box.ActiveReward();
+        box.SendMessage("OnClick");
         Host.Run(0.8f);
         Assert.False(box.sectionReward.activeSelf);
     }
@@ -257,7 +256,7 @@ public class LobbyTests : GameTest {
         Assert.False(heartBuy.closeBtn.enabled);
         Host.Run(0.2f);
         Assert.True(heartBuy.closeBtn.enabled && heartBuy.panel.activeSelf);
-        heartBuy.InactivePanel();
+        heartBuy.closeBtn.SendMessage("OnClick");
         Assert.False(heartBuy.closeBtn.enabled);
         Host.Run(0.5f);
         Assert.False(heartBuy.panel.activeSelf || heartBuy.alphaPanel.activeSelf);
