@@ -42,7 +42,10 @@ public class SWebViewMng : MonoBehaviour
 
   public void CloseWebView()
   {
-    Destroy(pWebViewObject);
+    if(pWebViewObject != null)
+    {
+      Destroy(pWebViewObject.gameObject);
+    }
     pWebViewObject = null;
   }
 }

@@ -9,12 +9,14 @@ public class StageFadeAction : MonoBehaviour {
     private System.Action funcDone;
 
     /// <summary>
-    /// Plays the fade and calls done after the tween's duration, so done must be non-null. A second
+    /// Shows the panel, plays the fade and calls done after the tween's duration, so done must be non-null. A second
     /// call before the first finishes replaces funcDone for both.
     /// </summary>
     public void FadeIn(System.Action done)
     {
         funcDone = done;
+        stageFadePanel.SetActive(true);
+        StopCoroutine("DelayInactive");
         StartCoroutine("ProcFadeIn");
     }
 

@@ -166,5 +166,13 @@ public class ScreenTests : GameTest {
         Assert.True(fade.stageFadePanel.activeSelf);
         Host.Run(0.15f);
         Assert.False(fade.stageFadePanel.activeSelf);
+        done = false;
+        fade.FadeIn(() => done = true);
+        Assert.True(fade.stageFadePanel.activeSelf);
+        fade.FadeOut();
+        fade.FadeIn(() => done = true);
+        Host.Run(0.6f);
+        Assert.True(done);
+        Assert.True(fade.stageFadePanel.activeSelf);
     }
 }
