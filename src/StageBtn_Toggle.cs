@@ -119,15 +119,13 @@ public class StageBtn_Toggle : MonoBehaviour {
     /// </summary>
     private int GetStageRewardCount()
     {
-        int count = 0;
         int stage = DataControl.i.GetGameInfo().GetValue_Int("stage");
         if(stage > 600)
         {
             stage -= 601;
             stage *= 10;
         }
-        count = (stage / 10);
-        return count;
+        return stage / 10;
     }
 
     private void TweenIn()
